@@ -1,0 +1,40 @@
+using Newtonsoft.Json;
+using System;
+
+namespace iPosLib
+{
+    /// <summary>
+    /// Customer lookup request tied to a POS and print server by tax number. Customer carries the
+    /// resolved data and may stay null.
+    /// </summary>
+    [JsonObject(MemberSerialization.OptOut)]
+    public class CustomerRequestInfo
+    {
+
+        // powiązany print server, dla którego wysyłane jest zlecenie druku
+        public string print_serwer { get; set; }
+
+        // powiązane POS ID
+        public string posid { get; set; }
+
+        //NIP
+        public string taxid { get; set; }
+
+        public CustomerInfo Customer { get; set; }
+
+
+
+        public string ToJsonString()
+        {
+            var JSONA = JsonConvert.SerializeObject(this);
+            return JSONA;
+        }
+
+        static public CustomerRequestInfo Deserialize(String jsonString)
+        {
+            var info = JsonConvert.DeserializeObject<CustomerRequestInfo>(jsonString);
+            return info;
+        }
+
+    }
+}

@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+
+using System.Runtime.Serialization.Json;
+
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace iPosLib
+{
+    /// <summary>
+    /// lines is a private field, so OptOut member serialization does not include it and this object
+    /// serializes as "{}".
+    /// </summary>
+    [JsonObject(MemberSerialization.OptOut)]
+    public class PosIdInfo
+    {
+        List<PosIdInfoLine> lines;
+
+        public string ToJsonString()
+        {
+            return JsonConvert.SerializeObject(this);
+        }
+
+        public static PosIdInfo Deserialize(string jsonString)
+        {
+            return JsonConvert.DeserializeObject<PosIdInfo>(jsonString);
+        }
+
+        /// <summary>
+        /// Both arguments are ignored; the result is the same as ToJsonString().
+        /// </summary>
+        public string saveString(string _id, string posid)
+        {
+            return this.ToJsonString();
+        }
+
+
+    }
+
+    [JsonObject(MemberSerialization.OptOut)]
+    public class PosIdInfoLine
+    {
+        public string _id { get; set; }
+        public string posid { get; set; }
+
+        public string ToJsonString()
+        {
+            return JsonConvert.SerializeObject(this);
+        }
+
+        public static PosIdInfoLine Deserialize(string jsonString)
+        {
+            return JsonConvert.DeserializeObject<PosIdInfoLine>(jsonString);
+        }
+
+
+
+
+    }
+}
