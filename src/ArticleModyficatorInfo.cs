@@ -32,9 +32,9 @@ namespace iPosLib
             return JSONA;
         }
 
-        static public ArticleInfo Deserialize(string jsonString)
+        static public ArticleModyficatorInfo Deserialize(string jsonString)
         {
-            var info = JsonConvert.DeserializeObject<ArticleInfo>(jsonString);
+            var info = JsonConvert.DeserializeObject<ArticleModyficatorInfo>(jsonString);
             return info;
         }
     }

@@ -38,12 +38,9 @@ namespace iPosLib
             return JsonConvert.SerializeObject(this);
         }
 
-        /// <summary>
-        /// Returns a CustomerInfo parsed from the JSON, not a WaiterInfo.
-        /// </summary>
-        public static CustomerInfo Deserialize(string jsonString)
+        public static WaiterInfo Deserialize(string jsonString)
         {
-            return JsonConvert.DeserializeObject<CustomerInfo>(jsonString);
+            return JsonConvert.DeserializeObject<WaiterInfo>(jsonString);
         }
 
 
