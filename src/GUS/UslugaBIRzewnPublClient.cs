@@ -25,10 +25,6 @@ namespace iPosLib.GUS
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://CIS/BIR/PUBL/2014/07", Order=0)]
         public ParametryWyszukiwania pParametryWyszukiwania;
 
-        public DaneSzukajPodmiotyRequest()
-        {
-        }
-
         public DaneSzukajPodmiotyRequest(ParametryWyszukiwania pParametryWyszukiwania)
         {
             this.pParametryWyszukiwania = pParametryWyszukiwania;
@@ -47,16 +43,11 @@ namespace iPosLib.GUS
         public DaneSzukajPodmiotyResponse()
         {
         }
-
-        public DaneSzukajPodmiotyResponse(string DaneSzukajPodmiotyResult)
-        {
-            this.DaneSzukajPodmiotyResult = DaneSzukajPodmiotyResult;
-        }
     }
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.0")]
-    public partial class UslugaBIRzewnPublClient : System.ServiceModel.ClientBase<IUslugaBIRzewnPubl>, IUslugaBIRzewnPubl
+    public partial class UslugaBIRzewnPublClient : System.ServiceModel.ClientBase<IUslugaBIRzewnPubl>
     {
 
         /// <summary>
@@ -72,14 +63,9 @@ namespace iPosLib.GUS
             return base.Channel.Zaloguj(pKluczUzytkownika);
         }
 
-        public System.Threading.Tasks.Task<DaneSzukajPodmiotyResponse> DaneSzukajPodmiotyAsync(DaneSzukajPodmiotyRequest request)
-        {
-            return base.Channel.DaneSzukajPodmiotyAsync(request);
-        }
-
         public System.Threading.Tasks.Task<DaneSzukajPodmiotyResponse> DaneSzukajPodmiotyAsync(ParametryWyszukiwania pParametryWyszukiwania)
         {
-            return ((IUslugaBIRzewnPubl)(this)).DaneSzukajPodmiotyAsync(new DaneSzukajPodmiotyRequest(pParametryWyszukiwania));
+            return base.Channel.DaneSzukajPodmiotyAsync(new DaneSzukajPodmiotyRequest(pParametryWyszukiwania));
         }
 
         private static System.ServiceModel.EndpointAddress GetDefaultEndpointAddress()
