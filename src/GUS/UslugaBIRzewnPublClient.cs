@@ -54,7 +54,12 @@ namespace iPosLib.GUS
         /// The registry's public address, or the one in the environment variable GUS_ADDRESS.
         /// </summary>
         public UslugaBIRzewnPublClient() :
-                base(UslugaBIRzewnPublClient.GetDefaultBinding(), UslugaBIRzewnPublClient.GetDefaultEndpointAddress())
+                this(UslugaBIRzewnPublClient.GetDefaultEndpointAddress())
+        {
+        }
+
+        private UslugaBIRzewnPublClient(System.ServiceModel.EndpointAddress remoteAddress) :
+                base(UslugaBIRzewnPublClient.GetBindingForEndpoint(remoteAddress), remoteAddress)
         {
         }
 
@@ -79,11 +84,11 @@ namespace iPosLib.GUS
         }
 
         // SOAP 1.2 with WS-Addressing 1.0, text encoded, over HTTPS or HTTP as the address asks.
-        private static System.ServiceModel.Channels.Binding GetDefaultBinding()
+        private static System.ServiceModel.Channels.Binding GetBindingForEndpoint(System.ServiceModel.EndpointAddress remoteAddress)
         {
             CustomBinding result = new CustomBinding();
             result.Elements.Add(new TextMessageEncodingBindingElement(MessageVersion.Soap12WSAddressing10, System.Text.Encoding.UTF8));
-            if (GetDefaultEndpointAddress().Uri.Scheme == Uri.UriSchemeHttps)
+            if (remoteAddress.Uri.Scheme == Uri.UriSchemeHttps)
             {
                 result.Elements.Add(new HttpsTransportBindingElement());
             }
