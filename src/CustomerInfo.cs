@@ -41,9 +41,9 @@ namespace iPosLib
         {
             try
             {
-                // Dashes are stripped and outer spaces trimmed, so "123-456-78-90" is sent as
+                // Dashes and spaces are stripped, so "123-456-78-90" is sent as
                 // "1234567890". A null argument throws here and also ends in null.
-                Taxid = Taxid.Replace("-", "").Trim();
+                Taxid = Taxid.Replace("-", "").Replace(" ", "").Trim();
 
                 var gus = new GUS.UslugaBIRzewnPublClient();
 

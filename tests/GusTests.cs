@@ -25,6 +25,7 @@ namespace iPosLib.Tests
             Assert.Equal("3", customer.address.local);
             Assert.Equal("00-001", customer.address.zip);
             Assert.Equal("Warszawa", customer.address.city);
+            Assert.Equal("1234563218", (await CustomerInfo.GetByNip("123 456 32 18")).taxid);
         }
 
         [Fact]
