@@ -8,12 +8,12 @@ using Newtonsoft.Json.Linq;
 namespace iPosLib
 {
     /// <summary>
-    /// lines is a private field, so OptOut member serialization does not include it and this object
-    /// serializes as "{}".
+    /// lines is a private field; [JsonProperty] has it written and read all the same.
     /// </summary>
     [JsonObject(MemberSerialization.OptOut)]
     public class PosIdInfo
     {
+        [JsonProperty]
         List<PosIdInfoLine> lines;
 
         public string ToJsonString()

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -54,7 +55,8 @@ namespace iPosLib.Tests
                 var record = Activator.CreateInstance(type);
                 var json = (string)type.GetMethod("ToJsonString").Invoke(record, null);
                 var members = type.GetProperties().Select(p => p.Name)
-                    .Concat(type.GetFields(BindingFlags.Public | BindingFlags.Instance).Select(f => f.Name));
+                    .Concat(type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Where(f => f.IsPublic || f.IsDefined(typeof(JsonPropertyAttribute))).Select(f => f.Name));
 
                 Assert.Equal(members.OrderBy(n => n), JObject.Parse(json).Properties().Select(p => p.Name).OrderBy(n => n));
                 Assert.IsType(type, type.GetMethod("Deserialize").Invoke(null, new object[] { json }));
@@ -62,7 +64,8 @@ namespace iPosLib.Tests
 
             var modifier = new ArticleModyficatorInfo { article_id = "a1", isdefault = true, article_remote_id = 9 };
             Assert.Equal(9, ArticleModyficatorInfo.Deserialize(modifier.ToJsonString()).article_remote_id);
-            Assert.Equal("{}", new PosIdInfo().saveString("x", "K1"));
+            var posIds = "{\"lines\":[{\"_id\":\"a1\",\"posid\":\"K1\"}]}";
+            Assert.Equal(posIds, PosIdInfo.Deserialize(posIds).saveString("x", "K1"));
         }
     }
 }
