@@ -70,8 +70,8 @@ namespace iPosLib
             try
             {
                 GroupInfo response = client.Execute<GroupInfo>(request).Data;
-                Trace.WriteLine("Otrzymałem odpowiedź " + response.ToJsonString(), "iPosLib");
-                Console.WriteLine("Otrzymałem odpowiedź " + response.ToJsonString());
+                Trace.WriteLine("Otrzymałem odpowiedź " + response?.ToJsonString(), "iPosLib");
+                Console.WriteLine("Otrzymałem odpowiedź " + response?.ToJsonString());
                 if (response == null)
                 {
                     Trace.WriteLine("Wystąpił jakiś błąd, pusta odpowiedź ", "iPosLib");
