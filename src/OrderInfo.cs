@@ -85,8 +85,7 @@ namespace iPosLib
                 result = "Dostawa: ";
                 if (this.customer != null)
                 {
-                    // Throws NullReferenceException if the customer has no address.
-                    result += this.customer.name + " " + this.customer.address.street;
+                    result += this.customer.name + " " + this.customer.address?.street;
                 }
             }
             else if (this.type == (int)DocTypes.WORKER)
