@@ -64,7 +64,7 @@ namespace iPosLib
 
         /// <summary>
         /// Fetches the lines of a document. If RestSharp's own deserializer yields no data, the raw
-        /// body is parsed again with Newtonsoft; an empty body still gives null.
+        /// body is parsed again with Newtonsoft; an empty body, or one that is not JSON, gives null.
         /// </summary>
         public static List<LineInfo> getListForDocument(string server, string doc_id)
         {
@@ -83,7 +83,13 @@ namespace iPosLib
 
             if (l == null)
             {
-                l = JsonConvert.DeserializeObject<List<LineInfo>>(response.Content);
+                try
+                {
+                    l = JsonConvert.DeserializeObject<List<LineInfo>>(response.Content);
+                }
+                catch (Exception)
+                {
+                }
             }
 
             return  l;
