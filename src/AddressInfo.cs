@@ -35,14 +35,12 @@ namespace iPosLib
         /// </summary>
         public string ToJsonString()
         {
-            string JSONA = Newtonsoft.Json.JsonConvert.SerializeObject(this);
-            return JSONA;
+            return JsonConvert.SerializeObject(this);
         }
 
         static public AddressInfo Deserialize(String jsonString)
         {
-            AddressInfo info = Newtonsoft.Json.JsonConvert.DeserializeObject<AddressInfo>(jsonString);
-            return info;
+            return JsonConvert.DeserializeObject<AddressInfo>(jsonString);
         }
     }
 }

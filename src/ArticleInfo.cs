@@ -80,14 +80,12 @@ namespace iPosLib
 
         public string ToJsonString()
         {
-            var JSONA = JsonConvert.SerializeObject(this);
-            return JSONA;
+            return JsonConvert.SerializeObject(this);
         }
 
         static public ArticleInfo Deserialize(String jsonString)
         {
-            var info = JsonConvert.DeserializeObject<ArticleInfo>(jsonString);
-            return info;
+            return JsonConvert.DeserializeObject<ArticleInfo>(jsonString);
         }
 
         /// <summary>

@@ -28,14 +28,12 @@ namespace iPosLib
 
         public string ToJsonString()
         {
-            var JSONA = JsonConvert.SerializeObject(this);
-            return JSONA;
+            return JsonConvert.SerializeObject(this);
         }
 
         static public ArticleModyficatorInfo Deserialize(string jsonString)
         {
-            var info = JsonConvert.DeserializeObject<ArticleModyficatorInfo>(jsonString);
-            return info;
+            return JsonConvert.DeserializeObject<ArticleModyficatorInfo>(jsonString);
         }
     }
 }

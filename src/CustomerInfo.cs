@@ -118,14 +118,12 @@ namespace iPosLib
 
         public string ToJsonString()
         {
-            var JSONA = JsonConvert.SerializeObject(this);
-            return JSONA;
+            return JsonConvert.SerializeObject(this);
         }
 
         static public CustomerInfo Deserialize(String jsonString)
         {
-            var info = JsonConvert.DeserializeObject<CustomerInfo>(jsonString);
-            return info;
+            return JsonConvert.DeserializeObject<CustomerInfo>(jsonString);
         }
 
         /// <summary>

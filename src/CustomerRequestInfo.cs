@@ -26,14 +26,12 @@ namespace iPosLib
 
         public string ToJsonString()
         {
-            var JSONA = JsonConvert.SerializeObject(this);
-            return JSONA;
+            return JsonConvert.SerializeObject(this);
         }
 
         static public CustomerRequestInfo Deserialize(String jsonString)
         {
-            var info = JsonConvert.DeserializeObject<CustomerRequestInfo>(jsonString);
-            return info;
+            return JsonConvert.DeserializeObject<CustomerRequestInfo>(jsonString);
         }
 
     }

@@ -105,14 +105,12 @@ namespace iPosLib
         /// </summary>
         public string ToJsonString()
         {
-            var JSONA = JsonConvert.SerializeObject(this);
-            return JSONA;
+            return JsonConvert.SerializeObject(this);
         }
 
         static public DefinitionInfo Deserialize(String jsonString)
         {
-            var info = JsonConvert.DeserializeObject<DefinitionInfo>(jsonString);
-            return info;
+            return JsonConvert.DeserializeObject<DefinitionInfo>(jsonString);
         }
     }
 }

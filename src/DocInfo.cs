@@ -152,14 +152,12 @@ namespace iPosLib
 
         public string ToJsonString()
         {
-            var JSONA = JsonConvert.SerializeObject(this);
-            return JSONA;
+            return JsonConvert.SerializeObject(this);
         }
 
         static public DocInfo Deserialize(String jsonString)
         {
-            var info = JsonConvert.DeserializeObject<DocInfo>(jsonString);
-            return info;
+            return JsonConvert.DeserializeObject<DocInfo>(jsonString);
         }
 
         /// <summary>

@@ -49,14 +49,12 @@ namespace iPosLib
 
         public string ToJsonString()
         {
-            var JSONA = JsonConvert.SerializeObject(this);
-            return JSONA;
+            return JsonConvert.SerializeObject(this);
         }
 
         static public FiscalReportInfo Deserialize(string jsonString)
         {
-            var info = JsonConvert.DeserializeObject<FiscalReportInfo>(jsonString);
-            return info;
+            return JsonConvert.DeserializeObject<FiscalReportInfo>(jsonString);
         }
 
         public string getId()

@@ -31,14 +31,12 @@ namespace iPosLib
 
         public string ToJsonString()
         {
-            var JSONA = JsonConvert.SerializeObject(this);
-            return JSONA;
+            return JsonConvert.SerializeObject(this);
         }
 
         static public GroupInfo Deserialize(String jsonString)
         {
-            var info = JsonConvert.DeserializeObject<GroupInfo>(jsonString);
-            return info;
+            return JsonConvert.DeserializeObject<GroupInfo>(jsonString);
         }
 
         /// <summary>

@@ -104,14 +104,12 @@ namespace iPosLib
 
         public string ToJsonString()
         {
-            var JSONA = JsonConvert.SerializeObject(this);
-            return JSONA;
+            return JsonConvert.SerializeObject(this);
         }
 
         static public InvoiceInfo Deserialize(String jsonString)
         {
-            var info = JsonConvert.DeserializeObject<InvoiceInfo>(jsonString);
-            return info;
+            return JsonConvert.DeserializeObject<InvoiceInfo>(jsonString);
         }
 
         /// <summary>

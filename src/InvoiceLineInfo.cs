@@ -39,14 +39,12 @@ namespace iPosLib
 
         public string ToJsonString()
         {
-            var JSONA = JsonConvert.SerializeObject(this);
-            return JSONA;
+            return JsonConvert.SerializeObject(this);
         }
 
         static public InvoiceLineInfo Deserialize(String jsonString)
         {
-            var info = JsonConvert.DeserializeObject<InvoiceLineInfo>(jsonString);
-            return info;
+            return JsonConvert.DeserializeObject<InvoiceLineInfo>(jsonString);
         }
 
     }

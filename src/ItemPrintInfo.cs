@@ -21,14 +21,12 @@ namespace iPosLib
 
         public string ToJsonString()
         {
-            var JSONA = JsonConvert.SerializeObject(this);
-            return JSONA;
+            return JsonConvert.SerializeObject(this);
         }
 
         static public ItemPrintInfo Deserialize(String jsonString)
         {
-            var info = JsonConvert.DeserializeObject<ItemPrintInfo>(jsonString);
-            return info;
+            return JsonConvert.DeserializeObject<ItemPrintInfo>(jsonString);
         }
 
         /// <summary>
