@@ -91,16 +91,16 @@ namespace iPosLib
         /// <summary>
         /// Sends DELETE only when _id is set. Otherwise it does nothing. The reply is ignored.
         /// </summary>
-        static public void deleteGroup(GroupInfo article, String server)
+        static public void deleteGroup(GroupInfo group, String server)
         {
             RestClient client = new RestClient(server);
 
 
             IRestRequest request = null;
 
-            if (article._id != null && article._id != "")
+            if (group._id != null && group._id != "")
             {
-                request = new RestRequest("/groups/" + article._id, Method.DELETE);
+                request = new RestRequest("/groups/" + group._id, Method.DELETE);
 
             }
 

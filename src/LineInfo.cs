@@ -79,20 +79,20 @@ namespace iPosLib
             // Execute does not throw on transport or HTTP errors; failure shows up as a null Data.
             var response = lClient.Execute<List<LineInfo>>(lRequest);
 
-            List<LineInfo> l = response.Data;
+            List<LineInfo> lines = response.Data;
 
-            if (l == null)
+            if (lines == null)
             {
                 try
                 {
-                    l = JsonConvert.DeserializeObject<List<LineInfo>>(response.Content);
+                    lines = JsonConvert.DeserializeObject<List<LineInfo>>(response.Content);
                 }
                 catch (Exception)
                 {
                 }
             }
 
-            return  l;
+            return lines;
         }
 
         public static List<LineInfo> getListForOrder(string server, string order_id)
@@ -117,23 +117,23 @@ namespace iPosLib
         /// Orders by article_id, then lp, then serve_order, then _id. A null article_id or _id on
         /// this instance throws NullReferenceException, and a null argument throws too.
         /// </summary>
-        public int CompareTo(LineInfo leg)
+        public int CompareTo(LineInfo other)
         {
-            var result = this.article_id.CompareTo(leg.article_id);
+            var result = this.article_id.CompareTo(other.article_id);
 
             if (result == 0)
             {
-                result = this.lp.CompareTo(leg.lp);
+                result = this.lp.CompareTo(other.lp);
             }
 
             if (result == 0)
             {
-                result = this.serve_order.CompareTo(leg.serve_order);
+                result = this.serve_order.CompareTo(other.serve_order);
             }
 
             if (result == 0)
             {
-                result = this._id.CompareTo(leg._id);
+                result = this._id.CompareTo(other._id);
             }
 
             return result;
